@@ -1,0 +1,33 @@
+using System;
+using System.Net.Http;
+using System.Threading.Tasks;
+using FacultyTechnologyShowcaseApp;
+
+
+using Android.OS;
+
+
+namespace FacultyTechnologyShowcaseApp.Droid
+{
+    public class SessionDownloadService : ISessionDownloadService
+    {
+        
+        public SessionDownloadService() {}
+
+        public async Task<string> GetSessionsJson() {
+
+            HttpClient httpClient = new HttpClient();
+            HttpResponseMessage response = await httpClient.GetAsync("http://sessions.example/ftsc/sessions_json.json");
+
+            if (response.IsSuccessStatusCode)
+            {
+                string responseAsString = response.Content.ReadAsStringAsync().Result;
+                return responseAsString;
+            }
+
+            return AppConstants.URL;
+        }
+    }
+
+        
+}
