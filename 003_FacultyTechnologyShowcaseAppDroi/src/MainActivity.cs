@@ -15,10 +15,6 @@ using FacultyTechnologyShowcaseApp;
 using System.Net;
 using Android.Preferences;
 using System.Net.Http;
-using Android.Database;
-using Android.Content.Res;
-using Android.Net.Wifi;
-using Android.Text.Format;
 using Android.Webkit;
 
 namespace FacultyTechnologyShowcaseApp.Droid
