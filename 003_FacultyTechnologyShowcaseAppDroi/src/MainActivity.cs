@@ -60,7 +60,7 @@ namespace FacultyTechnologyShowcaseApp.Droid
             }
 
 
-            WebViewClient webClient = new WebViewClient();
+            WebViewClient webClient = new WebClient();
 
             mWebView.SetWebViewClient(webClient);
 
