@@ -1,6 +1,6 @@
 // The start: plays Android's launcher, the beacons and the person holding the phone for the app,
 // on the stand-ins in stubs/. Usage: sessions.json [enter MAJOR MINOR | exit MAJOR MINOR | tap |
-// back | link URL | dialog]...
+// back | link URL | dialog | proximity]...
 using System;
 using System.Collections.Generic;
 using System.Net;
@@ -72,6 +72,11 @@ for (int i = 1; i < args.Length; i++)
             Console.WriteLine("  dialog title: " + view.FindViewById<TextView>(Resource.Id.session_title).Text);
             view.FindViewById<Button>(Resource.Id.cancel).PerformClick();
             Console.WriteLine(fragment.Dismissed ? "  dialog dismissed" : "  dialog still shown");
+            break;
+        case "proximity":
+            var values = Utils.Proximity.Values();
+            Console.WriteLine("  proximity values: " + string.Join(", ", values));
+            Console.WriteLine("  Near is the NEAR element: " + (Utils.Proximity.Near == Array.Find(values, p => p.ToString() == "NEAR")));
             break;
         default:
             Console.Error.WriteLine("unknown command: " + command);
