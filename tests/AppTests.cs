@@ -137,6 +137,16 @@ public class AppTests : IDisposable
     }
 
     [Fact]
+    public void FailedDownloadPostsNothing()
+    {
+        Launch();
+        File.Delete(json);
+        Beacon(true);
+
+        Assert.Null(Posted(1000));
+    }
+
+    [Fact]
     public void FinishedActivityHearsNoBeacons()
     {
         Launch().Finish();
@@ -146,7 +156,7 @@ public class AppTests : IDisposable
     }
 
     [Fact]
-    public void LinksLoadThroughWebClientAndBackReturns()
+    public void LinksLoadThroughWebClientAndBackReturnsThenCloses()
     {
         var activity = Launch();
         var webView = WebViewOf(activity);
@@ -157,6 +167,9 @@ public class AppTests : IDisposable
         activity.OnKeyDown(Keycode.Back, new KeyEvent(KeyEventActions.Down, Keycode.Back));
         Assert.Equal(AppConstants.URL, webView.Url);
         Assert.False(activity.IsFinishing);
+        Assert.False(activity.OnKeyDown(Keycode.VolumeUp, new KeyEvent(KeyEventActions.Down, Keycode.VolumeUp)));
+        activity.OnKeyDown(Keycode.Back, new KeyEvent(KeyEventActions.Down, Keycode.Back));
+        Assert.True(activity.IsFinishing);
     }
 
     [Fact]
@@ -175,10 +188,12 @@ public class AppTests : IDisposable
     }
 
     [Fact]
-    public async Task SessionDownloadGivesTheServedTextOrTheSiteAddress()
+    public async Task SessionDownloadGivesTheServedTextOrNothing()
     {
         Assert.Equal(File.ReadAllText(json), await new SessionDownloadService().GetSessionsJson());
         File.Delete(json);
-        Assert.Equal(AppConstants.URL, await new SessionDownloadService().GetSessionsJson());
+        Assert.Null(await new SessionDownloadService().GetSessionsJson());
+        server.Dispose();
+        Assert.Null(await new SessionDownloadService().GetSessionsJson());
     }
 }

@@ -45,9 +45,8 @@ namespace FacultyTechnologyShowcaseApp
                 //check if current time is within the session
                 int startTime = Int32.Parse(session.Start_Time);
                 int endTime = Int32.Parse(session.End_Time);
-                // Bounds are exclusive, so at exactly the start or end minute the session does not
-                // match.
-                if (startTime < num && num < endTime)
+                // The start minute belongs to the session and the end minute to the next one.
+                if (startTime <= num && num < endTime)
                 {
                     //check if beacon major is equivalent to the beacon major section passed into the function
                     if(major_value == Int32.Parse(session.Beacon_Major))

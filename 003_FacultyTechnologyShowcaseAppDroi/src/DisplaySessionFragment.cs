@@ -21,7 +21,7 @@ namespace FacultyTechnologyShowcaseApp.Droid
 
         public override Android.Views.View OnCreateView(LayoutInflater inflater, ViewGroup container, Bundle savedInstanceState)
         {
-            base.OnCreate(savedInstanceState);
+            base.OnCreateView(inflater, container, savedInstanceState);
             var view = inflater.Inflate(Resource.Layout.session_fragment_dialog, container, false);
 
             var sessionTitle = view.FindViewById<TextView>(Resource.Id.session_title);

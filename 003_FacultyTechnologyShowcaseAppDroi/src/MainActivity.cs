@@ -83,6 +83,8 @@ namespace FacultyTechnologyShowcaseApp.Droid
 
                 Task <string> getSessions = su.GetSessionsJson();
                 string sessionAsString = await getSessions;
+                if (sessionAsString == null)
+                    return;
 
                 su.JsonSessionResponse = sessionAsString;
 
@@ -102,6 +104,8 @@ namespace FacultyTechnologyShowcaseApp.Droid
 
                 Task<string> getSessions = su.GetSessionsJson();
                 string sessionAsString = await getSessions;
+                if (sessionAsString == null)
+                    return;
 
                 su.JsonSessionResponse = sessionAsString;
 
@@ -183,17 +187,18 @@ namespace FacultyTechnologyShowcaseApp.Droid
 
             if ((e.KeyCode == Keycode.Back))
             {
-                if (ShouldAppClose.Equals("no")) { 
+                if (ShouldAppClose.Equals("no") && mWebView.CanGoBack()) { 
                     mWebView.GoBack();
                 }
-                else if (ShouldAppClose.Equals("yes"))
+                else
                 {
                    base.OnBackPressed();
                 }
 
+                return true;
             }
 
-            return true;
+            return base.OnKeyDown(keyCode, e);
         }
 
         public bool CheckNotification() {

@@ -16,16 +16,22 @@ namespace FacultyTechnologyShowcaseApp.Droid
 
         public async Task<string> GetSessionsJson() {
 
-            HttpClient httpClient = new HttpClient();
-            HttpResponseMessage response = await httpClient.GetAsync("http://sessions.example/ftsc/sessions_json.json");
-
-            if (response.IsSuccessStatusCode)
+            try
             {
-                string responseAsString = response.Content.ReadAsStringAsync().Result;
-                return responseAsString;
+                using HttpClient httpClient = new HttpClient();
+                using HttpResponseMessage response = await httpClient.GetAsync("http://sessions.example/ftsc/sessions_json.json");
+
+                if (response.IsSuccessStatusCode)
+                {
+                    string responseAsString = response.Content.ReadAsStringAsync().Result;
+                    return responseAsString;
+                }
+            }
+            catch (Exception e) when (e is HttpRequestException || e is TaskCanceledException)
+            {
             }
 
-            return AppConstants.URL;
+            return null;
         }
     }
 

@@ -86,6 +86,7 @@ namespace Android.Views
     public enum Keycode
     {
         Back = 4,
+        VolumeUp = 24,
     }
 
     public enum KeyEventActions
@@ -147,6 +148,11 @@ namespace Android.Webkit
         public void SetWebViewClient(WebViewClient client)
         {
             WebViewClient = client;
+        }
+
+        public bool CanGoBack()
+        {
+            return history.Count > 1;
         }
 
         public void GoBack()

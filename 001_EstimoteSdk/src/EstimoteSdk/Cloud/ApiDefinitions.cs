@@ -20,7 +20,7 @@ namespace EstimoteSdk.Cloud {
 namespace EstimoteSdk.Connection {
 
 	// Metadata.xml XPath interface reference: path="/api/package[@name='com.estimote.sdk.connection']/interface[@name='BeaconConnection.Property']"
-	[global::Android.Runtime.Register ("com/estimote/sdk/connection/Property", "", "EstimoteSdk.Connection.IPropertyInvoker")]
+	[global::Android.Runtime.Register ("com/estimote/sdk/connection/BeaconConnection$Property", "", "EstimoteSdk.Connection.IPropertyInvoker")]
 	public interface IProperty : global::Android.Runtime.IJavaObject, IDisposable {
 
 		// Metadata.xml XPath method reference: path="/api/package[@name='com.estimote.sdk.connection']/interface[@name='BeaconConnection.Property']/method[@name='isAvailable' and count(parameter)=0]"
