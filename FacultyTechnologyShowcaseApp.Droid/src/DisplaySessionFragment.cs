@@ -28,7 +28,7 @@ namespace FacultyTechnologyShowcaseApp.Droid
 
             var button = view.FindViewById <Button>(Resource.Id.go_to_session);
 
-            button.Click += (e, args) => sessionTitle.Text = "You clicked the button " + ++_clickCount + " times.";
+            button.Click += (sender, args) => sessionTitle.Text = "You clicked the button " + ++_clickCount + " times.";
 
             var cancelButton = view.FindViewById<Button>(Resource.Id.cancel);
             cancelButton.Click += (sender, args) => Dismiss();

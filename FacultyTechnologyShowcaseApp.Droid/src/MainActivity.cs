@@ -23,7 +23,7 @@ namespace FacultyTechnologyShowcaseApp.Droid
 
     public class MainActivity : Activity, BeaconManager.IServiceReadyCallback
     {
-        private const string monkeyId = "myEstimoteBeacon";
+        private const string regionId = "myEstimoteBeacon";
 
         private BeaconManager _beaconManager;
         private Region _region1, _region2, _region3;
@@ -77,44 +77,42 @@ namespace FacultyTechnologyShowcaseApp.Droid
 
             _beaconManager.EnteredRegion += async (sender, e) =>
             {
-                int clickedSession = e.Region.Major.IntValue();
+                int beaconMajor = e.Region.Major.IntValue();
 
                 SessionService su = new SessionService(new SessionDownloadService());
 
-                Task <string> getSessions = su.GetSessionsJson();
-                string sessionAsString = await getSessions;
+                string sessionAsString = await su.GetSessionsJson();
                 if (sessionAsString == null)
                     return;
 
                 su.JsonSessionResponse = sessionAsString;
 
-                Sessions sessionJson = su.getCurrentSession(clickedSession);
+                Sessions currentSession = su.getCurrentSession(beaconMajor);
 
-                string redirectLink = AppConstants.URL + "MobileApp/" + sessionJson.Unique_Tag + ".html";
+                string redirectLink = AppConstants.URL + "MobileApp/" + currentSession.Unique_Tag + ".html";
 
                 if(CheckNotification())
-                    SendNotification("Welcome to " + sessionJson.Title, sessionJson.Content, redirectLink);
+                    SendNotification("Welcome to " + currentSession.Title, currentSession.Content, redirectLink);
             };
 
             _beaconManager.ExitedRegion += async(sender, e) =>
             {
-                int clickedSession = e.Region.Major.IntValue();
+                int beaconMajor = e.Region.Major.IntValue();
 
                 SessionService su = new SessionService(new SessionDownloadService());
 
-                Task<string> getSessions = su.GetSessionsJson();
-                string sessionAsString = await getSessions;
+                string sessionAsString = await su.GetSessionsJson();
                 if (sessionAsString == null)
                     return;
 
                 su.JsonSessionResponse = sessionAsString;
 
-                Sessions sessionJson = su.getCurrentSession(clickedSession);
+                Sessions currentSession = su.getCurrentSession(beaconMajor);
 
-                string redirectLink = AppConstants.SurveyURL + sessionJson.Survey_Id;
+                string redirectLink = AppConstants.SurveyURL + currentSession.Survey_Id;
 
                 if(CheckNotification())
-                    SendNotification("Thank you for attending " + sessionJson.Title, "Tap to leave feedback", redirectLink);
+                    SendNotification("Thank you for attending " + currentSession.Title, "Tap to leave feedback", redirectLink);
 
             };
         }
@@ -129,9 +127,7 @@ namespace FacultyTechnologyShowcaseApp.Droid
 
         public string GetFromSharedPrefs(string value) {
             ISharedPreferences sharedPreferences = PreferenceManager.GetDefaultSharedPreferences(this.BaseContext);
-            string desiredString = sharedPreferences.GetString(value, AppConstants.URL);
-
-            return desiredString;
+            return sharedPreferences.GetString(value, AppConstants.URL);
         }
 
 
@@ -162,9 +158,9 @@ namespace FacultyTechnologyShowcaseApp.Droid
 
         public void OnServiceReady()
         {
-            _region1 = new Region(monkeyId, AppConstants.BeaconUUID, (Java.Lang.Integer)(Java.Lang.Object)AppConstants.Region_Major1, (Java.Lang.Integer)(Java.Lang.Object)AppConstants.Region_Minor1);
-            _region2 = new Region(monkeyId, AppConstants.BeaconUUID, (Java.Lang.Integer)(Java.Lang.Object)AppConstants.Region_Major2, (Java.Lang.Integer)(Java.Lang.Object)AppConstants.Region_Minor2);
-            _region3 = new Region(monkeyId, AppConstants.BeaconUUID, (Java.Lang.Integer)(Java.Lang.Object)AppConstants.Region_Major3, (Java.Lang.Integer)(Java.Lang.Object)AppConstants.Region_Minor3);
+            _region1 = new Region(regionId, AppConstants.BeaconUUID, (Java.Lang.Integer)(Java.Lang.Object)AppConstants.Region_Major1, (Java.Lang.Integer)(Java.Lang.Object)AppConstants.Region_Minor1);
+            _region2 = new Region(regionId, AppConstants.BeaconUUID, (Java.Lang.Integer)(Java.Lang.Object)AppConstants.Region_Major2, (Java.Lang.Integer)(Java.Lang.Object)AppConstants.Region_Minor2);
+            _region3 = new Region(regionId, AppConstants.BeaconUUID, (Java.Lang.Integer)(Java.Lang.Object)AppConstants.Region_Major3, (Java.Lang.Integer)(Java.Lang.Object)AppConstants.Region_Minor3);
 
             _beaconManager.StartMonitoring(_region1);
             _beaconManager.StartMonitoring(_region2);
@@ -185,7 +181,7 @@ namespace FacultyTechnologyShowcaseApp.Droid
 
            System.Console.WriteLine("Should the app close ? " + ShouldAppClose);
 
-            if ((e.KeyCode == Keycode.Back))
+            if (e.KeyCode == Keycode.Back)
             {
                 if (ShouldAppClose.Equals("no") && mWebView.CanGoBack()) { 
                     mWebView.GoBack();

@@ -23,8 +23,7 @@ namespace FacultyTechnologyShowcaseApp.Droid
 
                 if (response.IsSuccessStatusCode)
                 {
-                    string responseAsString = response.Content.ReadAsStringAsync().Result;
-                    return responseAsString;
+                    return response.Content.ReadAsStringAsync().Result;
                 }
             }
             catch (Exception e) when (e is HttpRequestException || e is TaskCanceledException)
